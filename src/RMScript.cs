@@ -10,7 +10,7 @@ public partial class RMScript:RandomMap
 /// null or strFactoryUnit is empty, in which case nothing is created and m_CurrentCampIndex is left
 /// unchanged.
 /// </summary>
-private int Core_MakeCampInArea(int playerID, string strFactoryUnit, string strDeployUnit, float nStartDelay, float nSpawnInterval, string strTargetLoc, bool bForceArmy, Class cSpawnerClass, Area spawnArea, float nEdgeDist, float nClassDist, string strCampGrouping, float offsetX, float offsetZ, bool bRotate, string strReqQuestVar, int MaintainCount, int nPredefinedArmyID)
+public int Core_MakeCampInArea(int playerID, string strFactoryUnit, string strDeployUnit, float nStartDelay, float nSpawnInterval, string strTargetLoc, bool bForceArmy, Class cSpawnerClass, Area spawnArea, float nEdgeDist, float nClassDist, string strCampGrouping, float offsetX, float offsetZ, bool bRotate, string strReqQuestVar, int MaintainCount, int nPredefinedArmyID)
 {
   if ((spawnArea==null)
           ||(string.IsNullOrEmpty(strFactoryUnit))
@@ -134,7 +134,7 @@ private int Core_MakeCampInArea(int playerID, string strFactoryUnit, string strD
 /// deploy point is then locX/locZ itself, with no factory army and no distance check. The return
 /// value is always the spawn trigger's ID.
 /// </summary>
-private int Core_MakeCampAtLoc(int playerID, string strFactoryUnit, string strDeployUnit, float nStartDelay, float nSpawnInterval, string strTargetLoc, bool bForceArmy, Class cSpawnerClass, float locX, float locZ, string strCampGrouping = null, float offsetX=0.0f, float offsetZ=0.0f, bool bRotate=false, string strReqQuestVar = null, int MaintainCount = -1, System.Collections.Generic.List<Constraint> factoryConstraints=null, float minFactoryDistance=-1.0f, float maxFactoryDistance=6.0f, float nLoopDelay=19.0f, int nPredefinedArmyID=-1)
+public int Core_MakeCampAtLoc(int playerID, string strFactoryUnit, string strDeployUnit, float nStartDelay, float nSpawnInterval, string strTargetLoc, bool bForceArmy, Class cSpawnerClass, float locX, float locZ, string strCampGrouping = null, float offsetX=0.0f, float offsetZ=0.0f, bool bRotate=false, string strReqQuestVar = null, int MaintainCount = -1, System.Collections.Generic.List<Constraint> factoryConstraints=null, float minFactoryDistance=-1.0f, float maxFactoryDistance=6.0f, float nLoopDelay=19.0f, int nPredefinedArmyID=-1)
 {
   // Create an object to check its position
   float posX=0.0f;
