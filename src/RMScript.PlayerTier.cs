@@ -6,11 +6,11 @@ public partial class RMScript
 /// </summary>
 private void UtilsGT_PreInit()
 {
-    for(int nTier=0 ; _gtStartingPlayerLevel+nTier*_gtLevelsPerTier<=_gtMaxPlayerLevel ; nTier++)
+    for(int nLevel=_gtStartingPlayerLevel, nTier=0 ; nLevel<=_gtMaxPlayerLevel ; nLevel+=_gtLevelsPerTier, nTier++)
     {
         CreateTrigger(string.Concat("UtilsGT_TIER_", _gtCurrentTrackingIndex), true, true);
         _gtCurrentTrackingIndex ++;
-        TriggerCondition_PlayerLevel(1, ">=", _gtStartingPlayerLevel+nTier*_gtLevelsPerTier);
+        TriggerCondition_PlayerLevel(1, ">=", nLevel);
         TriggerEffect_QuestVarSet(_gtPlayerTier, nTier);
     }
 }
