@@ -28,6 +28,7 @@ public int Core_MakeCampInArea(int playerID, string strFactoryUnit, string strDe
   string strFactoryLoc=(string)null;
 
   // Create triggers that need to come in order
+  int loopTrigger=-1;
   int moveTrigger=-1;
   int spawnTrigger=-1;
 
@@ -79,7 +80,7 @@ public int Core_MakeCampInArea(int playerID, string strFactoryUnit, string strDe
       if (bForceArmy)
           {
           // Force Loop
-          CreateTrigger(string.Concat(objectPrefix, m_CurrentCampIndex, "_TRIGGER_LOOP"), false, false, true);
+          loopTrigger=CreateTrigger(string.Concat(objectPrefix, m_CurrentCampIndex, "_TRIGGER_LOOP"), false, false, true);
           TriggerCondition_Timer(19f);
           TriggerEffect_ArmyMove(playerID, warriors, strTargetLoc, "true");
           }
@@ -87,7 +88,7 @@ public int Core_MakeCampInArea(int playerID, string strFactoryUnit, string strDe
           // The move trigger has no condition of its own. It runs only when the spawn trigger
           // fires it after each deploy.
           moveTrigger=CreateTrigger(string.Concat(objectPrefix, m_CurrentCampIndex, "_TRIGGER_MOVE"), false, false);
-          TriggerEffect_ArmyMove(playerID, warriors, strTargetLoc, "true");
+          TriggerEffect_ArmyMove(playerID, warriors, strTargetLoc, "true", loopTrigger);
       }
 
     // The TriggerCondition and TriggerEffect calls that follow take no trigger argument, so they
@@ -99,7 +100,7 @@ public int Core_MakeCampInArea(int playerID, string strFactoryUnit, string strDe
     if (campFactArmy > -1)
         TriggerCondition_ArmyDistanceToPoint(playerID, campFactArmy, strFactoryLoc, "<", 10.0f);
     if (MaintainCount > 0)
-        TriggerCondition_PlayerUnitCount(playerID, strDeployUnit, "<=", MaintainCount);
+        TriggerCondition_PlayerUnitCount(playerID, strDeployUnit, "<", MaintainCount);
     if (!string.IsNullOrEmpty(strReqQuestVar))
         TriggerCondition_QuestVarCheck(strReqQuestVar, "==", 0);
     // The hard population limit of 180 matches m_MaxPopAllowed, but it is written out here and not
@@ -362,7 +363,7 @@ public override void Main()
     islandSouthTeam.SetBaseHeight(4.0f);
     islandSouthTeam.SetMix(this.baseMix);
     islandSouthTeam.SetLocation(0.82f, 0.5f);
-    islandSouthTeam.AddInfluenceSegment(0.4f, 0.4f, 0.4f, 0.4f);
+    islandSouthTeam.AddInfluenceSegment(0.4f, 0.5f, 0.6f, 0.5f);
     islandSouthTeam.SetElevationType(ElevationType.ELEVATION_HILL);
     islandSouthTeam.SetElevationNoiseParams(0.01f, 7, 0.5f, 8.0f);
     islandSouthTeam.SetElevationNoiseBias(0.5f);

@@ -48,6 +48,16 @@ public class CampTests
     }
 
     [Fact]
+    public void CampInAreaWithForceArmyHandsItsLoopTriggerToTheMove()
+    {
+        script.Core_MakeCampInArea(1, "Barracks", "Hoplite", 0f, 10f, "100,100", true, spawners, BuildArea(), 0f, 0f, null, 0f, 0f, false, null, 0, -1);
+
+        Trigger loop=Named("UtilsCA_CAMPA_1001_TRIGGER_LOOP");
+        Assert.True(loop.Loop);
+        Assert.Equal(loop.ID, Named("UtilsCA_CAMPA_1001_TRIGGER_MOVE").Effects.Single().Values[4]);
+    }
+
+    [Fact]
     public void CampInAreaWithAStartDelayWaitsForItsStartTrigger()
     {
         int spawnID=script.Core_MakeCampInArea(1, "Barracks", "Hoplite", 30f, 10f, null, false, spawners, BuildArea(), 0f, 0f, null, 0f, 0f, false, null, 0, -1);
