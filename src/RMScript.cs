@@ -25,7 +25,7 @@ public int Core_MakeCampInArea(int playerID, string strFactoryUnit, string strDe
 
   // Deploy flag
   string deployFlag="true";
-  string strFactoryLoc=(string)null;
+  string strFactoryLoc=null;
 
   // Create triggers that need to come in order
   int loopTrigger=-1;
@@ -103,9 +103,7 @@ public int Core_MakeCampInArea(int playerID, string strFactoryUnit, string strDe
         TriggerCondition_PlayerUnitCount(playerID, strDeployUnit, "<", MaintainCount);
     if (!string.IsNullOrEmpty(strReqQuestVar))
         TriggerCondition_QuestVarCheck(strReqQuestVar, "==", 0);
-    // The hard population limit of 180 matches m_MaxPopAllowed, but it is written out here and not
-    // read from that field.
-    TriggerCondition_PlayerPopulation(playerID, "<", 180);
+    TriggerCondition_PlayerPopulation(playerID, "<", m_MaxPopAllowed);
     // Once the quest variable ATTACK_COMPLETE is nonzero, every camp stops spawning.
     TriggerCondition_QuestVarCheck("ATTACK_COMPLETE", "==", 0);
   TriggerEffect_ArmyDeploy(playerID, warriors, strDeployUnit, strFactoryLoc, 1, deployFlag);
@@ -135,7 +133,7 @@ public int Core_MakeCampInArea(int playerID, string strFactoryUnit, string strDe
 /// deploy point is then locX/locZ itself, with no factory army and no distance check. The return
 /// value is always the spawn trigger's ID.
 /// </summary>
-public int Core_MakeCampAtLoc(int playerID, string strFactoryUnit, string strDeployUnit, float nStartDelay, float nSpawnInterval, string strTargetLoc, bool bForceArmy, Class cSpawnerClass, float locX, float locZ, string strCampGrouping = null, float offsetX=0.0f, float offsetZ=0.0f, bool bRotate=false, string strReqQuestVar = null, int MaintainCount = -1, System.Collections.Generic.List<Constraint> factoryConstraints=null, float minFactoryDistance=-1.0f, float maxFactoryDistance=6.0f, float nLoopDelay=19.0f, int nPredefinedArmyID=-1)
+public int Core_MakeCampAtLoc(int playerID, string strFactoryUnit, string strDeployUnit, float nStartDelay, float nSpawnInterval, string strTargetLoc, bool bForceArmy, Class cSpawnerClass, float locX, float locZ, string strCampGrouping = null, float offsetX=0.0f, float offsetZ=0.0f, bool bRotate=false, string strReqQuestVar = null, int MaintainCount = -1, List<Constraint> factoryConstraints=null, float minFactoryDistance=-1.0f, float maxFactoryDistance=6.0f, float nLoopDelay=19.0f, int nPredefinedArmyID=-1)
 {
   // Create an object to check its position
   float posX=0.0f;
@@ -145,7 +143,7 @@ public int Core_MakeCampAtLoc(int playerID, string strFactoryUnit, string strDep
 
   // Deploy flag
   string deployFlag="true";
-  string strFactoryLoc=(string)null;
+  string strFactoryLoc=null;
 
   // Create triggers that need to come in order
   int loopTrigger=-1;
@@ -218,7 +216,7 @@ public int Core_MakeCampAtLoc(int playerID, string strFactoryUnit, string strDep
         TriggerCondition_PlayerUnitCount(playerID, strDeployUnit, "<", MaintainCount);
     if (!string.IsNullOrEmpty(strReqQuestVar))
         TriggerCondition_QuestVarCheck(strReqQuestVar, "==", 0);
-    TriggerCondition_PlayerPopulation(playerID, "<", 180);
+    TriggerCondition_PlayerPopulation(playerID, "<", m_MaxPopAllowed);
     TriggerCondition_QuestVarCheck("ATTACK_COMPLETE", "==", 0);
   TriggerEffect_ArmyDeploy(playerID, warriors, strDeployUnit, strFactoryLoc, 1, deployFlag);
   if (moveTrigger>-1)
