@@ -311,7 +311,7 @@ public override void Main()
     float zNeatEdgeBoundary=RandomMap.ZMetersToFraction(15.0f);
     // The box keeps 15 m off each map edge. It is converted per axis, so it stays correct if X and
     // Z ever differ.
-    Constraint vsCliffEdge=(Constraint)new BoxConstraint("vs edge", 0f+neatStuffBoundary, 0f+zNeatEdgeBoundary, 1f-neatStuffBoundary, 1f-zNeatEdgeBoundary);
+    Constraint vsCliffEdge=(Constraint)new BoxConstraint("vs edge", neatStuffBoundary, zNeatEdgeBoundary, 1f-neatStuffBoundary, 1f-zNeatEdgeBoundary);
     Constraint vsFarResource=(Constraint)new TypeDistanceConstraint("forest", "resource", 4.0f);
     Constraint avoidWaterForest=(Constraint)new TerrainDistanceConstraint("avoid water forest", "Land", false, 6f);
     Constraint forestObjectConstraint=(Constraint)new ClassDistanceConstraint("forest vs forest", classForest, 25.0f);
@@ -582,11 +582,11 @@ public override void Main()
         hills.SetElevationRelative(true);
         hills.SetHeightBlend(2);
         hills.SetWarnFailure(false);
-        hills.AddConstraint((Constraint)hillConstraint);
+        hills.AddConstraint(hillConstraint);
         // avoidWater keeps hills at least 3 m inland, so the coastline stays flat.
-        hills.AddConstraint((Constraint)avoidWater);
-        hills.AddConstraint((Constraint)avoidQuestTargets);
-        hills.AddToClass((Class)classHill);
+        hills.AddConstraint(avoidWater);
+        hills.AddConstraint(avoidQuestTargets);
+        hills.AddToClass(classHill);
         hills.Build();
     }
     
@@ -684,11 +684,10 @@ public override void Main()
     RandomMap.SetStatusText("", 0.9f);
 
     // Predator
-    int densitynum= -1;
     ObjectDef objectHuntableHalf=(ObjectDef)new ObjectDef("predator");
     // Between 1 and suggestedPredatorNum predators are put in each group. The number of groups is
     // 2*triggerMult, for example 4 on the default size.
-    densitynum=RandomMap.RandInt(1,this.suggestedPredatorNum);
+    int densitynum=RandomMap.RandInt(1,this.suggestedPredatorNum);
     objectHuntableHalf.AddItem(predatorType, densitynum, 4f);
     objectHuntableHalf.SetMinDistance(0.0f);
     objectHuntableHalf.SetMaxDistance(RandomMap.XFractionToMeters(0.5f));
@@ -698,7 +697,7 @@ public override void Main()
     objectHuntableHalf.AddConstraint(predatorVForest);
     objectHuntableHalf.AddConstraint(avoidPlayerFar);
     objectHuntableHalf.AddConstraint(avoidQuestTargets);
-    objectHuntableHalf.PlaceAtLoc(0, 0.5f, 0.5f, (2) * triggerMult);
+    objectHuntableHalf.PlaceAtLoc(0, 0.5f, 0.5f, 2 * triggerMult);
 
     // Dangerous
     ObjectDef objectHuntableHalfDan=(ObjectDef)new ObjectDef("dangerous");
@@ -718,11 +717,10 @@ public override void Main()
 
 
     // Berry Bushes
-    int starternum= -1;
     ObjectDef objectStarterTeam=(ObjectDef)new ObjectDef("BerryBush");
     // This gives 3*triggerMult clusters of 4 bushes, for example 6 clusters, or 24 bushes, on the
     // default size.
-    starternum=3 * triggerMult;
+    int starternum=3 * triggerMult;
     objectStarterTeam.AddItem("BerryBush", 4, 3f);
     objectStarterTeam.SetMinDistance(0.0f);
     objectStarterTeam.SetMaxDistance(RandomMap.XFractionToMeters(0.5f));
@@ -743,7 +741,7 @@ public override void Main()
     objectStraggler.AddConstraint(avoidAll);
     objectStraggler.AddConstraint(avoidWater);
     objectStraggler.AddConstraint(avoidQuestTargets);
-    objectStraggler.PlaceAtLoc(0, 0.5f, 0.5f, (25) * 1);
+    objectStraggler.PlaceAtLoc(0, 0.5f, 0.5f, 25);
 
     // Shore fish
     ObjectDef objectShoreFish=(ObjectDef)new ObjectDef("shoreFish");
@@ -754,7 +752,7 @@ public override void Main()
     objectShoreFish.AddConstraint(fishNearShore);
     objectShoreFish.AddConstraint(landConstraint);
     // Shore fish have no quest target constraint, unlike the deep water fish below.
-    objectShoreFish.PlaceAtLoc(0, 0.5f, 0.5f, (10) * triggerMult);
+    objectShoreFish.PlaceAtLoc(0, 0.5f, 0.5f, 10 * triggerMult);
 
     // Fish
     ObjectDef objectFish=(ObjectDef)new ObjectDef("fish");
@@ -764,7 +762,7 @@ public override void Main()
     objectFish.AddConstraint(fishVsFish);
     objectFish.AddConstraint(landConstraint);
     objectFish.AddConstraint(avoidQuestTargets);
-    objectFish.PlaceAtLoc(0, 0.5f, 0.5f, (10) * triggerMult);
+    objectFish.PlaceAtLoc(0, 0.5f, 0.5f, 10 * triggerMult);
 
     // Quests
     GenerateNuggets(this.questMapSize, classPlayer, classQuestTargets, classCliff, false);
