@@ -245,19 +245,19 @@ public override void Main()
 
     // Map size.
     int totalTiles=60000;
-    // triggerMult scales the predator, dangerous, berry and fish counts: 1 for Small, 2 for the
+    // sizeMult scales the predator, dangerous, berry and fish counts: 1 for Small, 2 for the
     // default size, 4 for Large.
-    int triggerMult=2;
+    int sizeMult=2;
     // The size match ignores case. Any value other than Small or Large keeps the default size.
     if (string.Compare(questMapSize, "Small", true) == 0)
     {
         totalTiles=50000;
-        triggerMult=1;
+        sizeMult=1;
     }
     else if (string.Compare(questMapSize, "Large", true) == 0)
     {
         totalTiles=70000;
-        triggerMult=4;
+        sizeMult=4;
     }
     int mapSide=(int)(2*System.Math.Sqrt(totalTiles));
     RandomMap.Info("Map size=" + mapSide + "m x " + mapSide + "m");
@@ -307,11 +307,11 @@ public override void Main()
     Constraint avoidIslands=(Constraint)new ClassDistanceConstraint("avoid placed islands", classIsland, 30f);
     Constraint avoidIslandsSmall=(Constraint)new ClassDistanceConstraint("avoid placed islands small", classIsland, 30f);
     Constraint smallAvoidForest=(Constraint)new ClassDistanceConstraint("small avoid forest", classForest, 3f);
-    float neatStuffBoundary=RandomMap.XMetersToFraction(15.0f);
-    float zNeatEdgeBoundary=RandomMap.ZMetersToFraction(15.0f);
+    float xEdgeBoundary=RandomMap.XMetersToFraction(15.0f);
+    float zEdgeBoundary=RandomMap.ZMetersToFraction(15.0f);
     // The box keeps 15 m off each map edge. It is converted per axis, so it stays correct if X and
     // Z ever differ.
-    Constraint vsCliffEdge=(Constraint)new BoxConstraint("vs edge", neatStuffBoundary, zNeatEdgeBoundary, 1f-neatStuffBoundary, 1f-zNeatEdgeBoundary);
+    Constraint vsEdge=(Constraint)new BoxConstraint("vs edge", xEdgeBoundary, zEdgeBoundary, 1f-xEdgeBoundary, 1f-zEdgeBoundary);
     Constraint vsFarResource=(Constraint)new TypeDistanceConstraint("forest", "resource", 4.0f);
     Constraint avoidWaterForest=(Constraint)new TerrainDistanceConstraint("avoid water forest", "Land", false, 6f);
     Constraint forestObjectConstraint=(Constraint)new ClassDistanceConstraint("forest vs forest", classForest, 25.0f);
@@ -331,7 +331,7 @@ public override void Main()
     Constraint fishNearShore=(Constraint)new TerrainMaxDistanceConstraint("fish Near Shore", "Land", true, 6.0f);
     Constraint predatorConstraint=(Constraint)new TypeDistanceConstraint("predator vs predator", predatorType, 80.0f);
     Constraint predatorVForest=(Constraint)new ClassDistanceConstraint("predator vs forest", classForest, 5.0f);
-    Constraint halfDangerousConstraint=(Constraint)new TypeDistanceConstraint("dangerous vs dangerous", dangerousType, 40.0f);
+    Constraint dangerousConstraint=(Constraint)new TypeDistanceConstraint("dangerous vs dangerous", dangerousType, 40.0f);
     Constraint dangerousVForest=(Constraint)new ClassDistanceConstraint("dangerous vs forest", classForest, 10.0f);
 
     // Progress
@@ -389,44 +389,44 @@ public override void Main()
     centerIsland.AddConstraint(avoidIslands);
 
     // Coop island A random
-    Area islandD=(Area)new Area("Area A island");
-    islandD.SetSize(0.047f, 0.047f);
-    islandD.SetBaseHeight(4.0f);
-    islandD.SetMix(this.baseMix);
+    Area islandA=(Area)new Area("Area A island");
+    islandA.SetSize(0.047f, 0.047f);
+    islandA.SetBaseHeight(4.0f);
+    islandA.SetMix(this.baseMix);
     // aX and aY are kept so that Quest_Area_A can be centred on this island later.
     float aX=RandomMap.RandFloat(0.25f, 0.7f);
     float aY=0.92f;
-    islandD.SetLocation(aX, aY);
-    islandD.SetElevationType(ElevationType.ELEVATION_HILL);
-    islandD.SetElevationNoiseParams(0.01f, 7, 0.5f, 8.0f);
-    islandD.SetElevationNoiseBias(0.4f);
-    islandD.SetCoherence(0.4f);
-    islandD.SetSmoothDistance(25);
-    islandD.SetHeightBlend(3);
-    islandD.AddToClass(classIsland);
-    islandD.AddConstraint(avoidIslandsSmall);
+    islandA.SetLocation(aX, aY);
+    islandA.SetElevationType(ElevationType.ELEVATION_HILL);
+    islandA.SetElevationNoiseParams(0.01f, 7, 0.5f, 8.0f);
+    islandA.SetElevationNoiseBias(0.4f);
+    islandA.SetCoherence(0.4f);
+    islandA.SetSmoothDistance(25);
+    islandA.SetHeightBlend(3);
+    islandA.AddToClass(classIsland);
+    islandA.AddConstraint(avoidIslandsSmall);
     // The co-op islands sit at z 0.92 and 0.09, near the map edge, so they are exempt from the
     // world circle.
-    islandD.SetObeyWorldCircleConstraint(false);
+    islandA.SetObeyWorldCircleConstraint(false);
 
     // Coop island B Random
-    Area islandC=(Area)new Area("Area B Island");
-    islandC.SetSize(0.047f, 0.047f);
-    islandC.SetBaseHeight(4.0f);
-    islandC.SetMix(this.baseMix);
+    Area islandB=(Area)new Area("Area B Island");
+    islandB.SetSize(0.047f, 0.047f);
+    islandB.SetBaseHeight(4.0f);
+    islandB.SetMix(this.baseMix);
     // bX and bY are kept so that Quest_Area_B can be centred on this island.
     float bX=RandomMap.RandFloat(0.33f, 0.75f);
     float bY=0.09f;
-    islandC.SetLocation(bX, bY);
-    islandC.SetElevationType(ElevationType.ELEVATION_HILL);
-    islandC.SetElevationNoiseParams(0.01f, 7, 0.5f, 8.0f);
-    islandC.SetElevationNoiseBias(0.3f);
-    islandC.SetCoherence(0.5f);
-    islandC.SetSmoothDistance(30);
-    islandC.SetHeightBlend(3);
-    islandC.AddToClass(classIsland);
-    islandC.AddConstraint(avoidIslandsSmall);
-    islandC.SetObeyWorldCircleConstraint(false);
+    islandB.SetLocation(bX, bY);
+    islandB.SetElevationType(ElevationType.ELEVATION_HILL);
+    islandB.SetElevationNoiseParams(0.01f, 7, 0.5f, 8.0f);
+    islandB.SetElevationNoiseBias(0.3f);
+    islandB.SetCoherence(0.5f);
+    islandB.SetSmoothDistance(30);
+    islandB.SetHeightBlend(3);
+    islandB.AddToClass(classIsland);
+    islandB.AddConstraint(avoidIslandsSmall);
+    islandB.SetObeyWorldCircleConstraint(false);
 
 
     // Build areas
@@ -486,7 +486,7 @@ public override void Main()
     triggerGaia1.SetSize(RandomMap.AreaTilesToFraction(1000), RandomMap.AreaTilesToFraction(1000));
     triggerGaia1.SetCoherence(1.0f);
     triggerGaia1.AddToClass(classIsland);
-    triggerGaia1.AddConstraint(vsCliffEdge);
+    triggerGaia1.AddConstraint(vsEdge);
     triggerGaia1.AddConstraint(avoidIslands);
     centerIsland.AddConstraint(avoidIslandsSmall);
     triggerGaia1.SetCoherence(1.0f);
@@ -497,7 +497,7 @@ public override void Main()
     triggerNeutral1.SetSize(RandomMap.AreaTilesToFraction(1000), RandomMap.AreaTilesToFraction(1000));
     triggerNeutral1.SetCoherence(1.0f);
     triggerNeutral1.AddToClass(classIsland);
-    triggerNeutral1.AddConstraint(vsCliffEdge);
+    triggerNeutral1.AddConstraint(vsEdge);
     triggerNeutral1.AddConstraint(avoidIslands);
     triggerNeutral1.AddConstraint(avoidIslandsSmall);
     triggerNeutral1.SetCoherence(1.0f);
@@ -527,7 +527,7 @@ public override void Main()
 
     // Islands
     int islandsNum=RandomMap.RandInt(3,5);
-    int islandErrNum=0;
+    int buildErrNum=0;
     for(int i=0 ; i<islandsNum ; i++)
     {
         Area island1=(Area)new Area("small islands" + i);
@@ -546,14 +546,14 @@ public override void Main()
         // resets the count.
         if(!island1.Build())
         {
-            islandErrNum++;
-            if(islandErrNum < 5)
+            buildErrNum++;
+            if(buildErrNum < 5)
                 continue;
             else
                 break;
         }
         
-        islandErrNum=0;
+        buildErrNum=0;
     }
     
     // Progress
@@ -592,9 +592,8 @@ public override void Main()
     
     // Forest
     int forestnum=2*7;
-    // The island failure counter is reused here. It is reset so forest failures start counting
-    // from zero.
-    islandErrNum=0;
+    // The failure counter is reset so forest failures start counting from zero.
+    buildErrNum=0;
     for(int i=0 ; i<forestnum ; i++)
     {
         Area forest1=(Area)new Area("forest"+i);
@@ -619,14 +618,14 @@ public override void Main()
 
         if(!forest1.Build())
         {
-            islandErrNum++;
-            if(islandErrNum < 5)
+            buildErrNum++;
+            if(buildErrNum < 5)
                 continue;
             else
                 break;
         }
         
-        islandErrNum=0;
+        buildErrNum=0;
     }
 
     // Progress
@@ -684,53 +683,53 @@ public override void Main()
     RandomMap.SetStatusText("", 0.9f);
 
     // Predator
-    ObjectDef objectHuntableHalf=(ObjectDef)new ObjectDef("predator");
+    ObjectDef objectPredator=(ObjectDef)new ObjectDef("predator");
     // Between 1 and suggestedPredatorNum predators are put in each group. The number of groups is
-    // 2*triggerMult, for example 4 on the default size.
-    int densitynum=RandomMap.RandInt(1,this.suggestedPredatorNum);
-    objectHuntableHalf.AddItem(predatorType, densitynum, 4f);
-    objectHuntableHalf.SetMinDistance(0.0f);
-    objectHuntableHalf.SetMaxDistance(RandomMap.XFractionToMeters(0.5f));
-    objectHuntableHalf.AddConstraint(avoidAll);
-    objectHuntableHalf.AddConstraint(avoidWater);
-    objectHuntableHalf.AddConstraint(predatorConstraint);
-    objectHuntableHalf.AddConstraint(predatorVForest);
-    objectHuntableHalf.AddConstraint(avoidPlayerFar);
-    objectHuntableHalf.AddConstraint(avoidQuestTargets);
-    objectHuntableHalf.PlaceAtLoc(0, 0.5f, 0.5f, 2 * triggerMult);
+    // 2*sizeMult, for example 4 on the default size.
+    int predators=RandomMap.RandInt(1,this.suggestedPredatorNum);
+    objectPredator.AddItem(predatorType, predators, 4f);
+    objectPredator.SetMinDistance(0.0f);
+    objectPredator.SetMaxDistance(RandomMap.XFractionToMeters(0.5f));
+    objectPredator.AddConstraint(avoidAll);
+    objectPredator.AddConstraint(avoidWater);
+    objectPredator.AddConstraint(predatorConstraint);
+    objectPredator.AddConstraint(predatorVForest);
+    objectPredator.AddConstraint(avoidPlayerFar);
+    objectPredator.AddConstraint(avoidQuestTargets);
+    objectPredator.PlaceAtLoc(0, 0.5f, 0.5f, 2 * sizeMult);
 
     // Dangerous
-    ObjectDef objectHuntableHalfDan=(ObjectDef)new ObjectDef("dangerous");
-    objectHuntableHalfDan.AddItem(dangerousType, this.suggestedDangerousTypeNum, 4f);
-    objectHuntableHalfDan.SetMinDistance(0.0f);
-    objectHuntableHalfDan.SetMaxDistance(RandomMap.XFractionToMeters(0.5f));
-    objectHuntableHalfDan.AddConstraint(avoidAll);
-    objectHuntableHalfDan.AddConstraint(avoidWater);
-    objectHuntableHalfDan.AddConstraint(halfDangerousConstraint);
-    objectHuntableHalfDan.AddConstraint(avoidQuestTargets);
-    // The loop starts at 1, so 3*triggerMult-1 groups are placed, for example 5 on the default
+    ObjectDef objectDangerous=(ObjectDef)new ObjectDef("dangerous");
+    objectDangerous.AddItem(dangerousType, this.suggestedDangerousTypeNum, 4f);
+    objectDangerous.SetMinDistance(0.0f);
+    objectDangerous.SetMaxDistance(RandomMap.XFractionToMeters(0.5f));
+    objectDangerous.AddConstraint(avoidAll);
+    objectDangerous.AddConstraint(avoidWater);
+    objectDangerous.AddConstraint(dangerousConstraint);
+    objectDangerous.AddConstraint(avoidQuestTargets);
+    // The loop starts at 1, so 3*sizeMult-1 groups are placed, for example 5 on the default
     // size.
-    for(int i=1 ; i<(3*triggerMult) ; i++)
+    for(int i=1 ; i<(3*sizeMult) ; i++)
     {
-        objectHuntableHalfDan.PlaceAtLoc(0, 0.5f, 0.5f, 1);
+        objectDangerous.PlaceAtLoc(0, 0.5f, 0.5f, 1);
     }
 
 
     // Berry Bushes
-    ObjectDef objectStarterTeam=(ObjectDef)new ObjectDef("BerryBush");
-    // This gives 3*triggerMult clusters of 4 bushes, for example 6 clusters, or 24 bushes, on the
+    ObjectDef objectBerryBush=(ObjectDef)new ObjectDef("BerryBush");
+    // This gives 3*sizeMult clusters of 4 bushes, for example 6 clusters, or 24 bushes, on the
     // default size.
-    int starternum=3 * triggerMult;
-    objectStarterTeam.AddItem("BerryBush", 4, 3f);
-    objectStarterTeam.SetMinDistance(0.0f);
-    objectStarterTeam.SetMaxDistance(RandomMap.XFractionToMeters(0.5f));
-    objectStarterTeam.AddConstraint(avoidAll);
-    objectStarterTeam.AddConstraint(avoidWater);
-    objectStarterTeam.AddConstraint(berryFar);
-    objectStarterTeam.AddConstraint(avoidPlayer);
-    objectStarterTeam.AddConstraint(avoidQuestTargets);
-    objectStarterTeam.AddConstraint(smallAvoidForest);
-    objectStarterTeam.PlaceAtLoc(0, 0.5f, 0.5f, starternum);
+    int berrynum=3 * sizeMult;
+    objectBerryBush.AddItem("BerryBush", 4, 3f);
+    objectBerryBush.SetMinDistance(0.0f);
+    objectBerryBush.SetMaxDistance(RandomMap.XFractionToMeters(0.5f));
+    objectBerryBush.AddConstraint(avoidAll);
+    objectBerryBush.AddConstraint(avoidWater);
+    objectBerryBush.AddConstraint(berryFar);
+    objectBerryBush.AddConstraint(avoidPlayer);
+    objectBerryBush.AddConstraint(avoidQuestTargets);
+    objectBerryBush.AddConstraint(smallAvoidForest);
+    objectBerryBush.PlaceAtLoc(0, 0.5f, 0.5f, berrynum);
 
     // Straggler trees.
     ObjectDef objectStraggler=(ObjectDef)new ObjectDef("StragglerTree");
@@ -752,7 +751,7 @@ public override void Main()
     objectShoreFish.AddConstraint(fishNearShore);
     objectShoreFish.AddConstraint(landConstraint);
     // Shore fish have no quest target constraint, unlike the deep water fish below.
-    objectShoreFish.PlaceAtLoc(0, 0.5f, 0.5f, 10 * triggerMult);
+    objectShoreFish.PlaceAtLoc(0, 0.5f, 0.5f, 10 * sizeMult);
 
     // Fish
     ObjectDef objectFish=(ObjectDef)new ObjectDef("fish");
@@ -762,7 +761,7 @@ public override void Main()
     objectFish.AddConstraint(fishVsFish);
     objectFish.AddConstraint(landConstraint);
     objectFish.AddConstraint(avoidQuestTargets);
-    objectFish.PlaceAtLoc(0, 0.5f, 0.5f, 10 * triggerMult);
+    objectFish.PlaceAtLoc(0, 0.5f, 0.5f, 10 * sizeMult);
 
     // Quests
     GenerateNuggets(this.questMapSize, classPlayer, classQuestTargets, classCliff, false);
